@@ -101,6 +101,7 @@ public class AdMobManager : MonoBehaviour
         if (gManager.NO_ADS == 0)
         {
             this.RequestInterstitial();
+            this.RequestStartInterstitial();
             this.RequestBackInterstitial();
 
             this.RequestBanner();

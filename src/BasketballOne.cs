@@ -33,7 +33,7 @@ public class BasketballOne : MonoBehaviour
         if (canPlay && GameManager.soundOn == 0 && source != null && clip != null)
         {
             // Relative speed over the 0–15 range is mapped to a volume between 0 and SFX_VOLUME.
-            float value = UtilityMethods.Map(collision.relativeVelocity.magnitude, 0.0f, 15.0f, 0.0f, AudioManager.SFX_VOLUME);
+            float value = PowerMeter.Map(collision.relativeVelocity.magnitude, 0.0f, 15.0f, 0.0f, AudioManager.SFX_VOLUME);
             source.PlayOneShot(clip, value);
         }
     }

@@ -14,7 +14,7 @@ public class CameraFlash : MonoBehaviour {
     {
         if (aManager != null)
         {
-            aManager.Play((int)MySounds.Camera);
+            aManager.Play(AudioManager.SOUND_SHUTTER);
         }
         if (animator != null)
         {

@@ -97,6 +97,8 @@ public class GameManager : MonoBehaviour
 			uiManager.buttonNoAds.interactable = false;
 			uiManager.buttonNoAds.image.sprite = Resources.Load<Sprite>("Sprites/adsFree");
 		}
+
+		StartCoroutine(ShowStartInterstitial());
 	}
 
 	public void SetCameraManager(CameraManager cManager)

@@ -296,7 +296,7 @@ public class PlayerOne : MonoBehaviour
     /// </summary>
     private void PerformAction(ActionManager.Action action)
     {
-        if(action == ActionManager.Action.Missed)
+        if(action == ActionManager.Action.TryAgain)
         {
             // A single miss keeps the player at the same position for a second try; only the
             // second miss loses it.

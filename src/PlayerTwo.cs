@@ -545,7 +545,7 @@ public class PlayerTwo : MonoBehaviour
     /// </summary>
     private void PerformAction(ActionManager.Action action)
     {
-        if (action == ActionManager.Action.Missed)
+        if (action == ActionManager.Action.TryAgain)
         {           
             missedCount++;
 

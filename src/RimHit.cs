@@ -59,7 +59,7 @@ public class RimHit : MonoBehaviour {
                     power = power * 1000 - 700;
                     if(sfx != null && soundSfx != null)
                     {
-                        float volume = UtilityMethods.Map(power, 0, 300, 0, AudioManager.SFX_VOLUME);
+                        float volume = PowerMeter.Map(power, 0, 300, 0, AudioManager.SFX_VOLUME);
                         sfx.PlayOneShot(soundSfx, volume);
                     }
                        
