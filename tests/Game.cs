@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -18,7 +20,38 @@ public sealed class Game : IDisposable
     readonly string prefs = Path.Combine(Path.GetTempPath(), "basketball-test-" + Guid.NewGuid() + ".txt");
 
     public Host Host { get; private set; }
-    string all = "";
+
+    static Dictionary<FieldInfo, object> initial;
+
+    /// <summary>
+    /// Keeps the initial value of every static field of the game before any test runs.
+    /// </summary>
+    [ModuleInitializer]
+    internal static void KeepInitialStatics()
+    {
+        initial = new Dictionary<FieldInfo, object>();
+        foreach (Type type in typeof(GameManager).Assembly.GetTypes())
+        {
+            if (type.ContainsGenericParameters)
+            {
+                continue;
+            }
+            RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (!field.IsLiteral && !field.IsInitOnly)
+                {
+                    initial[field] = Copy(field.GetValue(null));
+                }
+            }
+        }
+    }
+
+    static object Copy(object value)
+    {
+        Array array = value as Array;
+        return array != null ? array.Clone() : value;
+    }
 
     public Game()
     {
@@ -29,19 +62,9 @@ public sealed class Game : IDisposable
 
     void Start()
     {
-        foreach (Type type in typeof(GameManager).Assembly.GetTypes())
+        foreach (KeyValuePair<FieldInfo, object> field in initial)
         {
-            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-            {
-                if (!field.IsLiteral && !field.IsInitOnly && !type.ContainsGenericParameters)
-                {
-                    field.SetValue(null, null);
-                }
-            }
-            if (type.TypeInitializer != null && !type.ContainsGenericParameters)
-            {
-                type.TypeInitializer.Invoke(null, null);
-            }
+            field.Key.SetValue(null, Copy(field.Value));
         }
         Host = new Host();
     }
@@ -52,7 +75,6 @@ public sealed class Game : IDisposable
     public string Output()
     {
         string text = output.ToString();
-        all += text;
         output.GetStringBuilder().Clear();
         return text;
     }
@@ -91,7 +113,7 @@ public sealed class Game : IDisposable
     public void Dispose()
     {
         Unload();
-        Console.SetOut(console); File.AppendAllText("/tmp/dbg.txt", "=== TEST\n" + all + output.ToString());
+        Console.SetOut(console);
         File.Delete(prefs);
     }
 }

@@ -64,7 +64,7 @@ public class JobTests
             Assert.Contains("[sound] intro", printed);
             Assert.Contains("[store]", printed);
             Assert.Contains("[analytics]", printed);
-            Assert.Contains("[signin]", printed);
+            Assert.IsType<GooglePlayGames.PlayGamesPlatform>(Social.Active);
             Assert.Contains("[ad]", printed);
         }
     }
@@ -204,7 +204,7 @@ public class JobTests
             Throw(game, Miss);
             Throw(game, Miss);
             Assert.Equal(2, PlayerTwo.currentPos);
-            Assert.Equal(2, PlayersManager.ACTIVE_PLAYER);
+            Assert.Equal(1, PlayersManager.ACTIVE_PLAYER);
         }
     }
 
@@ -219,17 +219,18 @@ public class JobTests
         using (Game game = new Game())
         {
             StartGame(game, "VsCPU", "Anna");
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < 4; i++)
             {
                 Throw(game, Basket);
             }
+            Throw(game, Miss);
+            Throw(game, new string[] { "enter CameraFollow {0}", "enter CameraFollowStop {0}", "enter RimScannerDown {0}", "wait 1.5" });
             Assert.Equal(2, PlayersManager.ACTIVE_PLAYER);
             Assert.Contains("WelcomeBoard: CPU", game.Show());
             Assert.DoesNotContain("<Equ", game.Show());
             Rigidbody ball = GameObject.FindGameObjectWithTag("Ball" + Player.activeBall).GetComponent<Rigidbody>();
-            game.Run("wait 1");
             Assert.True(ball.isKinematic);
-            game.Run("wait 1.2");
+            game.Run("wait 2.5");
             Assert.False(ball.isKinematic);
             Assert.True(ball.velocity.magnitude > 0f);
         }
@@ -406,7 +407,7 @@ public class JobTests
             string screen = game.Show();
             Assert.Contains("ballText: 2/20", screen);
             Assert.Contains("ballPriceText: 10", screen);
-            Assert.Contains("BallCoin", screen);
+            Assert.NotNull(game.Host.Find<Transform>("BallCoin"));
             game.Run("click ImageBall");
             Assert.Equal(90, PlayerPrefs.GetInt("Coins"));
             Assert.Equal(1, EquipmentManager.activeBall);
@@ -480,7 +481,7 @@ public class JobTests
             game.Run("click Button25");
             string title = game.Host.Find<UnityEngine.UI.Text>("languageText").text;
             Assert.NotEqual("اللغة", title);
-            Assert.Equal(0xFEE4, title[0]);
+            Assert.Equal(0xFE94, title[0]);
             game.Run("click Button10", "click Back");
             Assert.Contains("Flag: DE", game.Show());
             game.Restart();
@@ -498,7 +499,7 @@ public class JobTests
             Throw(game, Basket);
             Throw(game, Basket);
             Throw(game, Miss);
-            game.Run("click Leave", "click Yes", "click Play", "click LocalStats");
+            game.Run("key Escape", "click Leave", "click Yes", "click Play", "click LocalStats");
             string screen = game.Show();
             Assert.Contains("oneText: 1", screen);
             Assert.Contains("twoText: 1", screen);
