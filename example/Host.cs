@@ -210,8 +210,17 @@ public class Host
     }
 
     /// <summary>
-    /// The screen: each active panel with its texts, fields, sliders, toggles and buttons, then the
-    /// 3D boards.
+    /// A plain mark (check, coin, trophy, power guide): nothing but a blank image, if that.
+    /// </summary>
+    static bool IsMark(GameObject go)
+    {
+        Image image = go.GetComponent<Image>();
+        return go.GetComponentsInChildren<Component>().Length == (image != null && image.sprite == null ? 2 : 1);
+    }
+
+    /// <summary>
+    /// The screen: each active panel with its texts, fields, sliders, toggles, buttons and marks, then
+    /// the 3D boards.
     /// </summary>
     public string Show()
     {
@@ -250,11 +259,17 @@ public class Host
                 {
                     Button button = (Button)c;
                     string sprite = button.image != null && button.image.sprite != null ? ":" + button.image.sprite.name : "";
-                    buttons.Append(" <" + item + sprite + (button.interactable ? "" : " (off)") + ">");
+                    Animator pulse = button.GetComponent<Animator>();
+                    string state = (button.interactable ? "" : " (off)") + (pulse != null && pulse.enabled ? " (pulsing)" : "");
+                    buttons.Append(" <" + item + sprite + state + ">");
                 }
                 else if (c is Image && ((Image)c).sprite != null && c.GetComponent<Button>() == null)
                 {
                     screen.AppendLine("  " + item + ": " + ((Image)c).sprite.name);
+                }
+                else if (c is Transform && c.transform.childCount == 0 && IsMark(c.gameObject))
+                {
+                    screen.AppendLine("  (" + item + ")");
                 }
             }
             if (buttons.Length > 0)

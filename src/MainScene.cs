@@ -503,7 +503,7 @@ public static class MainScene
         {
             positions.buttons[i] = AddButton(map, "Position" + (i + 1), null);
             positions.buttons[i].gameObject.AddComponent<Animator>();
-            Add(positions.buttons[i].gameObject, "Mark").AddComponent<Image>();
+            Add(positions.buttons[i].gameObject, "Mark" + (i + 1)).AddComponent<Image>();
         }
         positions.playeOneButton = AddButton(map, "PlayerOne", () => positions.SetMapForPlayer(1));
         positions.playeTwoButton = AddButton(map, "PlayerTwo", () => positions.SetMapForPlayer(2));

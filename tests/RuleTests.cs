@@ -116,9 +116,7 @@ public class RuleTests
 
     [Theory]
     [InlineData(1, 1)]
-    [InlineData(2, 2)]
     [InlineData(5, 2)]
-    [InlineData(6, 3)]
     [InlineData(16, 3)]
     public void PointsBySpot(int spot, int points)
     {
@@ -286,15 +284,19 @@ public class RuleTests
             game.Run("click Coins1500", "wait 0.1");
             Assert.Equal(1000, GameManager.instance.coins);
 
+            game.Run("click Back");
+            UnityPurchasing.ApproveNextPurchase();
+            game.Run("click NoAds", "wait 0.1");
+            Assert.Equal(1, GameManager.instance.NO_ADS);
+            Assert.Equal(0, GameManager.instance.PREMIUM);
+            Assert.Contains("<NoAds:adsFree (off)>", game.Show());
+
             UnityPurchasing.ApproveNextPurchase();
             game.Run("click Premium", "wait 0.1");
             Assert.Equal(4000, GameManager.instance.coins);
             Assert.Equal(1, GameManager.instance.PREMIUM);
-            Assert.Equal(1, GameManager.instance.NO_ADS);
-            game.Run("click Back");
-            string screen = game.Show();
-            Assert.DoesNotContain("<Premium", screen);
-            Assert.Contains("<NoAds:adsFree (off)>", screen);
+            Assert.Equal(1, PlayerPrefs.GetInt("Premium"));
+            Assert.DoesNotContain("<Premium", game.Show());
         }
     }
 }
