@@ -23,7 +23,7 @@ public static class MainScene
         FirebaseManager firebase = managers.AddComponent<FirebaseManager>();
         EquipmentManager equipment = managers.AddComponent<EquipmentManager>();
         PlayersManager playersManager = managers.AddComponent<PlayersManager>();
-        managers.AddComponent<AdMobManager>();
+        AdMobManager adMob = managers.AddComponent<AdMobManager>();
         managers.AddComponent<GameServicesManager>();
         managers.AddComponent<EventManager>();
         PlayerOne playerOne = Add(managers, "PlayerOne").AddComponent<PlayerOne>();
@@ -233,7 +233,7 @@ public static class MainScene
         ui.buttonSoundStart = AddButton(holder, "Sound", ui.Sound);
         ui.buttonNoAds = AddButton(holder, "NoAds", ui.NoAds);
         ui.premiumButton = AddButton(holder, "Premium", iap.BuyPremium);
-        ui.buttonWatchAd = AddButton(holder, "WatchAd", () => gameManager.GetAdMob().ShowRewardBasedVideo());
+        ui.buttonWatchAd = AddButton(holder, "WatchAd", adMob.ShowRewardBasedVideo);
         ui.buttonWatchAd.gameObject.SetActive(false);
         ui.buttonRestorePurchase = AddButton(holder, "Restore", iap.RestorePurchases);
         ui.buttonRestorePurchase.gameObject.SetActive(false);
