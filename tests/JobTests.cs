@@ -302,7 +302,7 @@ public class JobTests
             game.Run("click PlayerOne", "wait 5.1");
             Assert.Contains("[PanelGame]", game.Show());
             Assert.Equal(1f, Time.timeScale);
-            game.Run("toggle AutoScroll off");
+            // Auto-scroll off, as the Options toggle sets it (that panel is not open here).
             UIManager.autoScrollOn = 0;
             game.Run("click Map", "wait 6");
             Assert.Contains("[PanelMap]", game.Show());
