@@ -93,7 +93,11 @@ public class Host
                 Physics.SetHit(null);
                 return;
             case "key":
-                KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
+                if (!Enum.TryParse(name, true, out KeyCode key) || !Enum.IsDefined(key))
+                {
+                    Console.WriteLine("no key " + name);
+                    break;
+                }
                 Input.SetKeyDown(key);
                 Engine.Frame();
                 Input.SetKeyUp(key);

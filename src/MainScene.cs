@@ -117,7 +117,8 @@ public static class MainScene
         equipment.currentBallMaterialDevider = ballOneMaterials[2];
         equipment.currentRimMaterial = Mat("Rim");
 
-        // Cameras: the main one follows the ball, the others are the views of the camera button.
+        // Cameras: the main one follows the ball, the others are the views of the camera button;
+        // each is tagged MainCamera so that Camera.main is the view on screen.
         GameObject mainCamera = Add(root, "Main Camera", "MainCamera");
         mainCamera.AddComponent<Camera>();
         mainCamera.transform.localPosition = new Vector3(0f, 3f, 4f);
@@ -127,13 +128,13 @@ public static class MainScene
         cameraManager.sideCamera = FollowCamera(cameras, "SideCamera", ball1, ball2);
         cameraManager.topCamera = FollowCamera(cameras, "TopCamera", ball1, ball2);
         cameraManager.topSideCamera = FollowCamera(cameras, "TopSideCamera", ball1, ball2);
-        GameObject ballCamera = Add(cameras, "BallCamera");
+        GameObject ballCamera = Add(cameras, "BallCamera", "MainCamera");
         cameraManager.ballCamera = ballCamera.AddComponent<Camera>();
         CameraMoveWithObject moveWithBall = ballCamera.AddComponent<CameraMoveWithObject>();
         moveWithBall.objectToMoveWith = ball1;
         moveWithBall.objectToMoveWith2 = ball2;
         ballCamera.SetActive(false);
-        GameObject animCamera = Add(cameras, "AnimCamera");
+        GameObject animCamera = Add(cameras, "AnimCamera", "MainCamera");
         animCamera.AddComponent<Camera>();
         animCamera.AddComponent<Animator>();
         AnimCamera animCameraScript = animCamera.AddComponent<AnimCamera>();
@@ -598,7 +599,7 @@ public static class MainScene
 
     static Camera FollowCamera(GameObject parent, string name, GameObject ball1, GameObject ball2)
     {
-        GameObject go = Add(parent, name);
+        GameObject go = Add(parent, name, "MainCamera");
         Camera camera = go.AddComponent<Camera>();
         CameraFollowTarget follow = go.AddComponent<CameraFollowTarget>();
         follow.objectToFollow = ball1;

@@ -337,7 +337,7 @@ public class PlayerOne : MonoBehaviour
                     return;
                 }
 
-                if (!PlayerTwo.PLAYER_TWO_FINISHED && PlayersManager.CURRENT_GAME_MODE != 0)
+                if (!PlayerTwo.PLAYER_TWO_FINISHED && (PlayersManager.CURRENT_GAME_MODE == 1 || PlayersManager.CURRENT_GAME_MODE == 2))
                 {
                     EventManager.TriggerEndTurn(2);
                 }
@@ -359,7 +359,7 @@ public class PlayerOne : MonoBehaviour
             currentPos++;
             missedCount = 0;
 
-            if (!PlayerTwo.PLAYER_TWO_FINISHED && PlayersManager.CURRENT_GAME_MODE != 0)
+            if (!PlayerTwo.PLAYER_TWO_FINISHED && (PlayersManager.CURRENT_GAME_MODE == 1 || PlayersManager.CURRENT_GAME_MODE == 2))
             {
                 EventManager.TriggerEndTurn(2);
             }            

@@ -303,6 +303,7 @@ public class UIManager : MonoBehaviour
                 break;
             case 5: 
                 gManager.EnablePlayer(true);
+                ShowPanelGame(true);
                 break;
             case 6:    
                 ShowPanelEquipment(true);
@@ -429,6 +430,7 @@ public class UIManager : MonoBehaviour
         {
             panelOptions.SetActive(false);
             gManager.EnablePlayer(true);
+            ShowPanelGame(true);
         }
 
         gManager.SaveSettings();

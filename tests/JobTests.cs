@@ -250,6 +250,9 @@ public class JobTests
             Assert.Equal(1, PlayersManager.ACTIVE_PLAYER);
             Assert.Equal(6, PlayerOne.currentPos);
             Assert.Contains("WelcomeBoard: Anna", game.Show());
+            // Spot 6 scores 3, as in a one-player game.
+            Assert.Contains("[sound] cheering", Throw(game, Basket));
+            Assert.Contains("Display: 12", game.Show());
         }
     }
 
@@ -324,9 +327,10 @@ public class JobTests
             }
             game.Run("click Camera");
             Assert.Contains("buttonCameraText: 1", game.Show());
-            game.Run("click Camera", "swipe Ball1 640", "enter CameraFollow Ball1");
-            Assert.NotNull(game.Host.Find<Camera>("SideCamera"));
-            Assert.Null(Camera.main);
+            game.Run("click Camera", "click Camera", "swipe Ball1 640", "enter CameraFollow Ball1");
+            Assert.NotNull(game.Host.Find<Camera>("TopCamera"));
+            Assert.DoesNotContain("[exception]", game.Run("tap"));
+            Assert.Contains("[url]", game.Run("tap BillboardRight"));
         }
     }
 
@@ -365,6 +369,10 @@ public class JobTests
             Assert.Contains("AutoScroll: off", screen);
             Assert.Contains("Music: 0.25", screen);
             Assert.Contains("Sfx: 0.5", screen);
+            game.Run("click Back");
+            StartGame(game, "OnePlayer", "Anna");
+            game.Run("key Escape", "click Options", "click Back");
+            Assert.Contains("<Camera> <Map>", game.Show());
         }
     }
 
@@ -434,6 +442,9 @@ public class JobTests
             Assert.Equal(0, GameManager.instance.PREMIUM);
             game.Run("click Back", "click NoAds", "wait 0.1");
             Assert.Equal(0, GameManager.instance.NO_ADS);
+            StartGame(game, "OnePlayer", "Anna");
+            game.Run("key Escape", "click Shop", "key Escape");
+            Assert.Contains("<Camera> <Map>", game.Show());
         }
     }
 
@@ -592,6 +603,11 @@ public class JobTests
             Assert.Contains("[PanelConfirmQuit]", game.Show());
             game.Run("key Escape");
             Assert.DoesNotContain("[PanelConfirmQuit]", game.Show());
+            game.Run("key Escape");
+            Assert.Contains("[PanelConfirmQuit]", game.Show());
+            game.Run("click No", "click Info", "click Shop", "key Escape");
+            Assert.Contains("[PanelInfo]", game.Show());
+            game.Run("key Escape");
             StartGame(game, "OnePlayer", "Anna");
             game.Run("key Escape");
             Assert.Contains("<Leave>", game.Show());

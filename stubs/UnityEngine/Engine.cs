@@ -194,11 +194,14 @@ namespace UnityEngine
 			}
 		}
 
+		// Only scripts live and started when the pass begins take part; one enabled during the
+		// pass waits for the next frame, one disabled or destroyed before its turn is skipped.
 		static void Broadcast(string methodName)
 		{
-			foreach (MonoBehaviour b in behaviours.ToArray())
+			List<MonoBehaviour> taking = behaviours.FindAll(b => b.live && b.started && !b.destroyed);
+			foreach (MonoBehaviour b in taking)
 			{
-				if (b.live && b.started && !b.destroyed)
+				if (b.live && !b.destroyed)
 				{
 					Call(b, methodName);
 				}
