@@ -7,7 +7,8 @@ using GoogleMobileAds.Api;
 /// <summary>
 /// Owns the bottom banner, three interstitials and the shared rewarded video. The reward callback
 /// only records the amount; coins are granted on the next Update so the coin change and save run in
-/// the frame loop, not inside the ad callback.
+/// the frame loop, not inside the ad callback. The ad callbacks may arrive on the ad SDK's own
+/// thread, so the Watch Ad button is also set from Update, from rewardVideoReady.
 /// </summary>
 public class AdMobManager : MonoBehaviour
 {
@@ -27,6 +28,7 @@ public class AdMobManager : MonoBehaviour
     public InterstitialAd interstitialStart;
     public InterstitialAd interstitialBack;
     private BannerView bannerView;
+    private bool bannerShown = false;
 
     private GameManager gManager;
 
@@ -72,6 +74,8 @@ public class AdMobManager : MonoBehaviour
 
             rewardPlayer = false;
         }
+
+        gManager.GetUIManager().buttonWatchAd.gameObject.SetActive(rewardVideoReady);
     }
 
     void Start()
@@ -144,21 +148,17 @@ public class AdMobManager : MonoBehaviour
     /// </summary>
     public void HandleRewardBasedVideoLoaded(object sender, EventArgs args)
     {
-        gManager.GetUIManager().buttonWatchAd.gameObject.SetActive(true);
-
         rewardVideoReady = true;
     }
 
     public void HandleRewardBasedVideoFailedToLoad(object sender, EventArgs args)
     {
         rewardVideoReady = false;
-
-        gManager.GetUIManager().buttonWatchAd.gameObject.SetActive(false);
     }
 
     /// <summary>
-    /// Reward.Amount is a double from the ad server; 10 is used if reading it throws. The button is
-    /// hidden at once so the same video cannot be started again.
+    /// Reward.Amount is a double from the ad server; 10 is used if reading it throws. The next Update
+    /// grants it and hides the button, so the same video cannot be started again.
     /// </summary>
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
@@ -172,8 +172,6 @@ public class AdMobManager : MonoBehaviour
         }
 
         rewardPlayer = true;
-
-        gManager.GetUIManager().buttonWatchAd.gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -182,8 +180,6 @@ public class AdMobManager : MonoBehaviour
     public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
     {
         rewardVideoReady = false;
-
-        gManager.GetUIManager().buttonWatchAd.gameObject.SetActive(false);
 
         this.RequestRewardBasedVideo();
     }
@@ -453,6 +449,7 @@ public class AdMobManager : MonoBehaviour
         if (bannerView != null && gManager.NO_ADS == 0)
         {
             bannerView.Show();
+            bannerShown = true;
 
             Debug.Log("BANNNER VISIBLE");
         }
@@ -466,18 +463,19 @@ public class AdMobManager : MonoBehaviour
         if (bannerView != null)
         {
             bannerView.Hide();
+            bannerShown = false;
 
             Debug.Log("BANNNER HIDEN");
         }
     }
 
     /// <summary>
-    /// A freshly loaded banner is hidden at once, so it appears only when ShowBannerAd is called;
-    /// this also applies to the banner rebuilt after a close.
+    /// A freshly loaded or refreshed banner is hidden at once unless ShowBannerAd asked for it, so it
+    /// appears only while a panel wants it; this also applies to the banner rebuilt after a close.
     /// </summary>
     public void HandleBannerAdLoaded(object sender, EventArgs args)
     {
-        if (bannerView != null)
+        if (bannerView != null && !bannerShown)
         {
             bannerView.Hide();
         }
@@ -494,8 +492,8 @@ public class AdMobManager : MonoBehaviour
 
 
     /// <summary>
-    /// The closed banner is destroyed and a new one is requested. It stays hidden until
-    /// ShowBannerAd runs again.
+    /// The closed banner is destroyed and a new one is requested. It stays hidden unless a panel had
+    /// asked for it with ShowBannerAd.
     /// </summary>
     public void HandleBannerAdClosed(object sender, EventArgs args)
     {

@@ -86,7 +86,7 @@ public class AudienceManager : MonoBehaviour
 
                 string idle = string.Empty;
 
-                int rand = Random.Range(1, 2);
+                int rand = Random.Range(1, 3);
 
                 switch (rand)
                 {

@@ -313,6 +313,7 @@ public class EquipmentManager : MonoBehaviour {
 
             gManager.coins -= ballPrices[ball];
             gManager.SaveSettings();
+            gManager.GetFirebase().LogFirebaseEvent("BALL_" + ballPos + "_BOUGHT");
         }
         else if (balls[ball] == 1)
         {
@@ -329,7 +330,6 @@ public class EquipmentManager : MonoBehaviour {
         // Ownership is saved here for both the buy and the equip path, then the look is applied.
         SaveShopState(0);
         SetBallTexture(activeBall);
-        gManager.GetFirebase().LogFirebaseEvent("BALL_" + ballPos + "_BOUGHT");
     }
 
     void BuyRim(int rim)
@@ -344,6 +344,7 @@ public class EquipmentManager : MonoBehaviour {
 
             gManager.coins -= rimPrices[rim];
             gManager.SaveSettings();
+            gManager.GetFirebase().LogFirebaseEvent("RIM_" + rimPos + "_BOUGHT");
         }
         else if (rims[rim] == 1)
         {
@@ -358,7 +359,6 @@ public class EquipmentManager : MonoBehaviour {
 
         SaveShopState(1);
         SetRimTexture(activeRim);
-        gManager.GetFirebase().LogFirebaseEvent("RIM_" + rimPos + "_BOUGHT");
     }
 
     void BuyLane(int lane)
@@ -373,6 +373,7 @@ public class EquipmentManager : MonoBehaviour {
 
             gManager.coins -= lanePrices[lane];
             gManager.SaveSettings();
+            gManager.GetFirebase().LogFirebaseEvent("LANE_" + lanePos + "_BOUGHT");
         }
         else if (lanes[lane] == 1)
         {
@@ -386,7 +387,6 @@ public class EquipmentManager : MonoBehaviour {
 
         SaveShopState(2);
         SetLaneTexture(activeLane);
-        gManager.GetFirebase().LogFirebaseEvent("LANE_" + lanePos + "_BOUGHT");
     }
 
     void BuyClub(int club)
@@ -401,6 +401,7 @@ public class EquipmentManager : MonoBehaviour {
 
             gManager.coins -= clubPrices[club];
             gManager.SaveSettings();
+            gManager.GetFirebase().LogFirebaseEvent("CLUB_" + clubPos + "_BOUGHT");
         }
         else if (clubs[club] == 1)
         {
@@ -415,7 +416,6 @@ public class EquipmentManager : MonoBehaviour {
 
         SaveShopState(3);
         SetClubTexture(activeClub);
-        gManager.GetFirebase().LogFirebaseEvent("CLUB_" + clubPos + "_BOUGHT");
     }
 
     /// <summary>

@@ -29,6 +29,9 @@ public class FirebaseManager : MonoBehaviour {
 				dependencyStatus = FirebaseApp.CheckDependencies();
 				if (dependencyStatus == DependencyStatus.Available)
 				{
+					FirebaseMessaging.TokenReceived += OnTokenReceived;
+					FirebaseMessaging.MessageReceived += OnMessageReceived;
+
 					InitializeFirebase();
 				}
 			});
@@ -97,6 +100,7 @@ public class FirebaseManager : MonoBehaviour {
 			{
 			}
 
+			httpLink = null;
 			try
 			{
 				foreach (KeyValuePair<string, string> si in e.Message.Data)

@@ -144,7 +144,7 @@ public class PanelFlagsUnloader : MonoBehaviour {
 	void OnDisable () {
 		// Only child Buttons tagged "Flag" are handled, so a flag Image without a Button or
 		// without that tag keeps its sprite loaded.
-		Button[] images = GetComponentsInChildren<Button>();
+		Button[] images = GetComponentsInChildren<Button>(true);
 
 		for(int i = 0; i < images.Length; i++){
 			if(images[i].gameObject.tag.Equals("Flag")){

@@ -247,6 +247,7 @@ public class Player: MonoBehaviour
                 if (touch.phase == TouchPhase.Began && !EventSystem.current.IsPointerOverGameObject(0))
                 {
                     touchRay = Camera.main.ScreenPointToRay(touch.position);
+                    ballSelected = false;
                     if (Physics.Raycast(touchRay, out hit))
                     {
                         if (hit.transform.tag.Equals("Ball1"))

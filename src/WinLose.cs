@@ -168,6 +168,8 @@ public class WinLose : MonoBehaviour
 		
 		youWin.gameObject.SetActive(false);
 		youLose.gameObject.SetActive(false);
+		thophy.SetActive(false);
+		crashBall.gameObject.SetActive(false);
 		
 		scoreboardTwo.SetActive(false);
 

@@ -471,6 +471,9 @@ public class JobTests
         {
             Assert.Contains("[ad] interstitial shown (YOUR_START_INTERSTITIAL_AD_UNIT_ID)", game.Run("wait 0.2"));
             Assert.Contains("[ad] banner shown", game.Run("click Play", "click Options"));
+            // The SDK's load event again, as when the shown banner refreshes: it stays shown.
+            GameManager.instance.GetAdMob().HandleBannerAdLoaded(null, System.EventArgs.Empty);
+            Assert.DoesNotContain("banner hidden", game.Output());
             Assert.Contains("[ad] banner hidden", game.Run("click Back"));
             Assert.Contains("[ad] interstitial shown (YOUR_BACK_INTERSTITIAL_AD_UNIT_ID)", game.Output() + game.Run("wait 0.2", "click Back"));
             GameManager.instance.NO_ADS = 1;
