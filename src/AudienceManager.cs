@@ -123,9 +123,8 @@ public class AudienceManager : MonoBehaviour
                 audience[i].GetComponent<Animator>().CrossFade(applause, 0.05f, 0, Random.Range(0.0f, 0.75f));
             }
 
-            // Each reaction plays its own AudioManager index: applause 0, cheer 1, booing 3,
-            // missed 5.
-            aManager.Play(0);
+            // Each reaction plays its own AudioManager sound.
+            aManager.Play(AudioManager.SOUND_APPLAUSE);
 
         }
         catch { }
@@ -142,7 +141,7 @@ public class AudienceManager : MonoBehaviour
                 audience[i].GetComponent<Animator>().CrossFade(cheer, 0.05f, 0, Random.Range(0.0f, 0.75f));
             }
 
-            aManager.Play(1);
+            aManager.Play(AudioManager.SOUND_CHEERING);
 
         }
         catch { }
@@ -159,7 +158,7 @@ public class AudienceManager : MonoBehaviour
                 audience[i].GetComponent<Animator>().CrossFade(booing, 0.05f, 0, Random.Range(0.0f, 0.75f));
             }
 
-            aManager.Play(3);
+            aManager.Play(AudioManager.SOUND_BOOING);
 
         }
         catch { }
@@ -177,7 +176,7 @@ public class AudienceManager : MonoBehaviour
                 audience[i].GetComponent<Animator>().CrossFade(booing, 0.05f, 0, Random.Range(0.0f, 0.75f));
             }
 
-            aManager.Play(5);
+            aManager.Play(AudioManager.SOUND_MISSED);
         }
         catch { }
     }

@@ -149,7 +149,7 @@ public class WinLose : MonoBehaviour
 	public void SetScores (bool first)
 	{
 		if(first){
-			aManager.Play(2);
+			aManager.Play(AudioManager.SOUND_WISTLE);
 			aManager.SetBackgroundClip(0);
 		}
 		// All markers, banners and names are reset first so nothing from the previous result stays
