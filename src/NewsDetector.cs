@@ -56,8 +56,8 @@ public class NewsDetector : MonoBehaviour {
 
     void OnTriggerEnter(Collider obj)
     {
-        // In mode 2, player two never raises a news event.
-        if(PlayersManager.CURRENT_GAME_MODE == 2 && PlayersManager.ACTIVE_PLAYER == 2)
+        // Against the CPU, player two never raises a news event.
+        if(PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU && PlayersManager.ACTIVE_PLAYER == 2)
         {
             return;
         }
@@ -72,7 +72,7 @@ public class NewsDetector : MonoBehaviour {
                     specialEventType = 0;
                     isSpecialEventDetected = true;
                     screenShotTaken = true;
-                    if (PlayersManager.CURRENT_GAME_MODE == 0 || PlayersManager.CURRENT_GAME_MODE == 1)
+                    if (PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_ONE_PLAYER || PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_TWO_PLAYERS)
                     {
                         // The event is still flagged at position 16 or for a finished player, but
                         // no screenshot or flash is taken.
@@ -85,7 +85,7 @@ public class NewsDetector : MonoBehaviour {
                             cameraFlash.SetActive(true);
                         }
                     }
-                    if (PlayersManager.CURRENT_GAME_MODE == 2 && PlayersManager.ACTIVE_PLAYER == 1  && PlayerOne.currentPos != 16 && !PlayerOne.PLAYER_ONE_FINISHED)
+                    if (PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU && PlayersManager.ACTIVE_PLAYER == 1  && PlayerOne.currentPos != 16 && !PlayerOne.PLAYER_ONE_FINISHED)
                     {
                         StartCoroutine("TakeScreenshot");
                         cameraFlash.SetActive(true);
@@ -104,7 +104,7 @@ public class NewsDetector : MonoBehaviour {
                     specialEventType = 1;
                     isSpecialEventDetected = true;
                     screenShotTaken = true;
-                    if (PlayersManager.CURRENT_GAME_MODE == 0 || PlayersManager.CURRENT_GAME_MODE == 1)
+                    if (PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_ONE_PLAYER || PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_TWO_PLAYERS)
                     {
                         if (
                             (PlayersManager.ACTIVE_PLAYER == 1 && PlayerOne.currentPos != 16) ||
@@ -115,7 +115,7 @@ public class NewsDetector : MonoBehaviour {
                             cameraFlash.SetActive(true);
                         }
                     }
-                    if (PlayersManager.CURRENT_GAME_MODE == 2 && PlayersManager.ACTIVE_PLAYER == 1 && PlayerOne.currentPos != 16 && !PlayerOne.PLAYER_ONE_FINISHED)
+                    if (PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU && PlayersManager.ACTIVE_PLAYER == 1 && PlayerOne.currentPos != 16 && !PlayerOne.PLAYER_ONE_FINISHED)
                     {
                         StartCoroutine("TakeScreenshot");
                         cameraFlash.SetActive(true);

@@ -227,8 +227,8 @@ public class Player: MonoBehaviour
     //--------------------Update----------------------------------
     void Update()
     {
-        // In mode 2, touches are ignored while the second player is active.
-        if (PlayersManager.CURRENT_GAME_MODE == 2)
+        // Against the CPU, touches are ignored while the second player is active.
+        if (PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU)
         {
             if (PlayersManager.ACTIVE_PLAYER == 2)
             {

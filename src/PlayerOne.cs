@@ -66,9 +66,9 @@ public class PlayerOne : MonoBehaviour
 
     private void EventManager_onBallReady()
     {
-        // Mode 0 is the one-player game; here the player is turned off as soon as player one is
-        // finished, without waiting for a second player.
-        if(PlayersManager.CURRENT_GAME_MODE == 0)
+        // In a one-player game the player is turned off as soon as player one is finished, without
+        // waiting for a second player.
+        if(PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_ONE_PLAYER)
         {
             if (PLAYER_ONE_FINISHED)
             {
@@ -291,8 +291,8 @@ public class PlayerOne : MonoBehaviour
     }
 
     /// <summary>
-    /// Applies the outcome of a shot. In modes 1 and 2 the turn passes to player two unless player
-    /// two is already finished; otherwise play stays with player one.
+    /// Applies the outcome of a shot. With two players or against the CPU the turn passes to player
+    /// two unless player two is already finished; otherwise play stays with player one.
     /// </summary>
     private void PerformAction(ActionManager.Action action)
     {
@@ -316,7 +316,7 @@ public class PlayerOne : MonoBehaviour
                 {
                     PLAYER_ONE_FINISHED = true;
 
-                    if(PlayersManager.CURRENT_GAME_MODE == 1 || PlayersManager.CURRENT_GAME_MODE == 2)
+                    if(PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_TWO_PLAYERS || PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU)
                     {
                         if (!PlayerTwo.PLAYER_TWO_FINISHED)
                         {
@@ -337,7 +337,7 @@ public class PlayerOne : MonoBehaviour
                     return;
                 }
 
-                if (!PlayerTwo.PLAYER_TWO_FINISHED && (PlayersManager.CURRENT_GAME_MODE == 1 || PlayersManager.CURRENT_GAME_MODE == 2))
+                if (!PlayerTwo.PLAYER_TWO_FINISHED && (PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_TWO_PLAYERS || PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU))
                 {
                     EventManager.TriggerEndTurn(2);
                 }
@@ -359,7 +359,7 @@ public class PlayerOne : MonoBehaviour
             currentPos++;
             missedCount = 0;
 
-            if (!PlayerTwo.PLAYER_TWO_FINISHED && (PlayersManager.CURRENT_GAME_MODE == 1 || PlayersManager.CURRENT_GAME_MODE == 2))
+            if (!PlayerTwo.PLAYER_TWO_FINISHED && (PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_TWO_PLAYERS || PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU))
             {
                 EventManager.TriggerEndTurn(2);
             }            
@@ -372,7 +372,7 @@ public class PlayerOne : MonoBehaviour
         {
             PLAYER_ONE_FINISHED = true;
 
-            if (PlayersManager.CURRENT_GAME_MODE == 1 || PlayersManager.CURRENT_GAME_MODE == 2)
+            if (PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_TWO_PLAYERS || PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU)
             {
                 if (!PlayerTwo.PLAYER_TWO_FINISHED)
                 {

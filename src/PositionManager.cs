@@ -38,9 +38,9 @@ public class PositionManager : MonoBehaviour
 
         // set name
         playerOneText.text = PlayerOne.playerName;
-        // Mode 1 is two players and 2 is vs CPU. Only these modes show player two on the map;
-        // tournament and one-player hide them.
-        if (PlayersManager.CURRENT_GAME_MODE == 1 || PlayersManager.CURRENT_GAME_MODE == 2) {
+        // Only two-player and vs-CPU games show player two on the map; tournament and one-player
+        // hide them.
+        if (PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_TWO_PLAYERS || PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU) {
             playerTwoText.text = PlayerTwo.playerName;
             playeTwoButton.gameObject.SetActive(true);
         }
@@ -200,7 +200,7 @@ public class PositionManager : MonoBehaviour
         playerOneText.text = PlayerOne.playerName;  
         FormatScoreString(playerOneScore, PlayerOne.score);
 
-        if (PlayersManager.CURRENT_GAME_MODE == 1 || PlayersManager.CURRENT_GAME_MODE == 2) {
+        if (PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_TWO_PLAYERS || PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU) {
             playerTwoText.text = PlayerTwo.playerName;
             FormatScoreString(playerTwoScore, PlayerTwo.score);
             playeTwoButton.gameObject.SetActive(true);

@@ -67,9 +67,9 @@ public class RimScannerDown : MonoBehaviour
                                 }
                                 else
                                 {
-                                    // In mode 2, a basket by the second player draws boos instead
-                                    // of applause.
-                                    if(PlayersManager.CURRENT_GAME_MODE == 2)
+                                    // Against the CPU, a basket by the second player draws boos
+                                    // instead of applause.
+                                    if(PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU)
                                     {
                                         audienceManager.Booing();
                                     }
@@ -90,7 +90,7 @@ public class RimScannerDown : MonoBehaviour
                                 }
                                 else
                                 {
-                                    if (PlayersManager.CURRENT_GAME_MODE == 2)
+                                    if (PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU)
                                     {
                                         audienceManager.Booing();
                                     }
@@ -118,7 +118,7 @@ public class RimScannerDown : MonoBehaviour
                                 } 
                                 else 
                                 {
-                                    if (PlayersManager.CURRENT_GAME_MODE == 2)
+                                    if (PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU)
                                     {
                                         audienceManager.Booing();
                                     }
@@ -164,7 +164,7 @@ public class RimScannerDown : MonoBehaviour
                                 }
                                 else
                                 {
-                                    if (PlayersManager.CURRENT_GAME_MODE == 2)
+                                    if (PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU)
                                     {
                                         audienceManager.Booing();
                                     }
@@ -185,7 +185,7 @@ public class RimScannerDown : MonoBehaviour
                                 }
                                 else
                                 {
-                                    if (PlayersManager.CURRENT_GAME_MODE == 2)
+                                    if (PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU)
                                     {
                                         audienceManager.Booing();
                                     }
@@ -213,7 +213,7 @@ public class RimScannerDown : MonoBehaviour
                                 }
                                 else
                                 {
-                                    if (PlayersManager.CURRENT_GAME_MODE == 2)
+                                    if (PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU)
                                     {
                                         audienceManager.Booing();
                                     }

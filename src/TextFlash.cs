@@ -10,8 +10,8 @@ public class TextFlash : MonoBehaviour {
 
     public void PlayColorChange()
     {
-        // Mode 0 gets no flash; in modes 1 and 2 any player other than 1 plays textTwo.
-        if (PlayersManager.CURRENT_GAME_MODE == 2 || PlayersManager.CURRENT_GAME_MODE == 1)
+        // Only two-player and vs-CPU games flash; there any player other than 1 plays textTwo.
+        if (PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU || PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_TWO_PLAYERS)
         {
             if (PlayersManager.ACTIVE_PLAYER == 1)
                 animator.Play("textOne");

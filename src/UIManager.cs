@@ -531,7 +531,7 @@ public class UIManager : MonoBehaviour
     {
         GetStoredNames();
 
-        gameModeSelected = 0;
+        gameModeSelected = PlayersManager.GAME_TYPE_ONE_PLAYER;
 
         if (defaultPlayerOneName != "Player One")
         {
@@ -552,7 +552,7 @@ public class UIManager : MonoBehaviour
     {
         GetStoredNames();
 
-        gameModeSelected = 1;
+        gameModeSelected = PlayersManager.GAME_TYPE_TWO_PLAYERS;
 
         if (defaultPlayerOneName != "Player One")
         {
@@ -583,7 +583,7 @@ public class UIManager : MonoBehaviour
     {
         GetStoredNames();
 
-        gameModeSelected = 2;
+        gameModeSelected = PlayersManager.GAME_TYPE_VS_CPU;
 
         if (defaultPlayerOneName != "Player One")
         {
@@ -609,7 +609,7 @@ public class UIManager : MonoBehaviour
     {
         GetStoredNames();
 
-        gameModeSelected = 3;
+        gameModeSelected = PlayersManager.GAME_TYPE_TOURNAMENT;
         playerTwoName.text = "Random Name";
         defaultPlayerTwoName = playerTwoName.text;
         playerTwoName.readOnly = true;

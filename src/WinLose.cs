@@ -182,8 +182,8 @@ public class WinLose : MonoBehaviour
 			PlayerPrefs.SetInt("TotalScore",PlayersManager.TOTAL_SCORE);
 		}
 
-		// Mode 0 is single player and fills only the first scoreboard.
-		if (PlayersManager.CURRENT_GAME_MODE == 0) {
+		// A one-player game fills only the first scoreboard.
+		if (PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_ONE_PLAYER) {
 			playerOneName.text = PlayerOne.playerName;
 			FormatScoreString(scoreTextOne, PlayerOne.score);
 			SetMissed(1,ExtractMissed(PlayerOne.missed));
@@ -201,7 +201,7 @@ public class WinLose : MonoBehaviour
 					LocalStats.WIN=LocalStats.WIN+1;
 				}
 				playerOneName.text = PlayerOne.playerName;
-				if(PlayersManager.CURRENT_GAME_MODE == 2)
+				if(PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU)
 					playerTwoName.text = "CPU";
 				else
 					playerTwoName.text = PlayerTwo.playerName;
@@ -222,7 +222,7 @@ public class WinLose : MonoBehaviour
 					LocalStats.LOSE=LocalStats.LOSE+1;
 				}
 				playerTwoName.text = PlayerOne.playerName;
-				if(PlayersManager.CURRENT_GAME_MODE == 2)
+				if(PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU)
 					playerOneName.text = "CPU";
 				else
 					playerOneName.text = PlayerTwo.playerName;
@@ -244,7 +244,7 @@ public class WinLose : MonoBehaviour
 					LocalStats.WIN=LocalStats.WIN+1;
 				}
 				playerOneName.text = PlayerOne.playerName;
-				if(PlayersManager.CURRENT_GAME_MODE == 2)
+				if(PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU)
 					playerTwoName.text = "CPU";
 				else
 					playerTwoName.text = PlayerTwo.playerName;
@@ -265,7 +265,7 @@ public class WinLose : MonoBehaviour
 					LocalStats.LOSE=LocalStats.LOSE+1;
 				}
 				playerTwoName.text = PlayerOne.playerName;
-				if(PlayersManager.CURRENT_GAME_MODE == 2)
+				if(PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU)
 					playerOneName.text = "CPU";
 				else
 					playerOneName.text = PlayerTwo.playerName;
@@ -286,7 +286,7 @@ public class WinLose : MonoBehaviour
 				thophy.SetActive (false);
 				crashBall.gameObject.SetActive(false);
 				playerOneName.text = PlayerOne.playerName;
-				if(PlayersManager.CURRENT_GAME_MODE == 2)
+				if(PlayersManager.CURRENT_GAME_MODE == PlayersManager.GAME_TYPE_VS_CPU)
 					playerTwoName.text = "CPU";
 				else
 					playerTwoName.text = PlayerTwo.playerName;

@@ -157,7 +157,7 @@ public class RuleTests
             WinLose winLose = GameManager.instance.GetUIManager().panelWinLose.GetComponent<WinLose>();
             game.Run("click Leave", "click Yes");
             GameManager.instance.GetUIManager().ShowPanelWinLose(true);
-            PlayersManager.CURRENT_GAME_MODE = 1;
+            PlayersManager.CURRENT_GAME_MODE = PlayersManager.GAME_TYPE_TWO_PLAYERS;
 
             // Higher score wins and goes on the first board.
             PlayerOne.score = 10;
@@ -190,7 +190,7 @@ public class RuleTests
             Assert.Equal(1, LocalStats.LOSE);
 
             // Against the CPU the opponent is named CPU.
-            PlayersManager.CURRENT_GAME_MODE = 2;
+            PlayersManager.CURRENT_GAME_MODE = PlayersManager.GAME_TYPE_VS_CPU;
             PlayerOne.score = 20;
             winLose.SetScores(false);
             Assert.Contains("playerTwoName: CPU", game.Show());
