@@ -254,27 +254,27 @@ public class PlayerTwo : MonoBehaviour
                 case 3:
                 case 4:
                 case 5:
-                    multyplier = 2.52f * 100;
+                    multyplier = Player.POWER_TYPE_1;
                     break;
                 case 6:
                 case 7:
                 case 8:
                 case 9:
                 case 10:
-                    multyplier = 2.95f * 100;
+                    multyplier = Player.POWER_TYPE_2;
                     break;
                 case 11:
                 case 12:
                 case 13:
-                    multyplier = 3.32f * 100;
+                    multyplier = Player.POWER_TYPE_3;
                     break;
                 case 14:
                 case 15:
                 case 16:
-                    multyplier = 3.8f * 100;
+                    multyplier = Player.POWER_TYPE_4;
                     break;
                 default:
-                    multyplier = 2.52f * 100;
+                    multyplier = Player.POWER_TYPE_1;
                     break;
             }
 
