@@ -65,7 +65,7 @@ public class AudienceManager : MonoBehaviour
     {
         Vector3 target = new Vector3();
 
-        if(Player.activeBall == 1)
+        if(Player.activeBall == BALL_TYPE.TYPE_ONE)
         {
             target = new Vector3(_ballOne.x, transform.position.y, _ballOne.z);
         }

@@ -138,7 +138,7 @@ public class CameraManager : MonoBehaviour
             if (mainCamera.transform.localPosition == camStartPos)
             {
                 // Ball 1 uses targetToFollow; any other value uses the second ball.
-                if (Player.activeBall == 1)
+                if (Player.activeBall == BALL_TYPE.TYPE_ONE)
                 {
                     targetToFollow.transform.gameObject.GetComponent<Renderer>().enabled = true;
                     ballSticker1.GetComponent<Renderer>().enabled = true;
@@ -163,7 +163,7 @@ public class CameraManager : MonoBehaviour
 
         if (camFollow)
         {
-            if (Player.activeBall == 1)
+            if (Player.activeBall == BALL_TYPE.TYPE_ONE)
             {
                 Vector3 pos = new Vector3(mainCamera.transform.localPosition.x, mainCamera.transform.localPosition.y, targetToFollow.transform.localPosition.z - offset.z);
                 // Height rises by 0.1 every frame while following, e.g. 60 frames lifts the camera

@@ -476,7 +476,7 @@ public class Player: MonoBehaviour
     public void ReturnBall()
     {
         // Resets the ball that is not currently active.
-        if(activeBall == 1)
+        if(activeBall == BALL_TYPE.TYPE_ONE)
 		{   
             ReturnBall(rb2);
 		}

@@ -22,7 +22,7 @@ public class PlayerOne : MonoBehaviour
     /// index is currentPos - 1.
     /// </summary>
     public static int[] missed = new int[16] { 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };    
-    private int activeCamera = 1;
+    private int activeCamera = CameraManager.FOLLOW_CAMERA;
     /// <summary>
     /// One-based shooting position, 1 to 16.
     /// </summary>
@@ -39,7 +39,7 @@ public class PlayerOne : MonoBehaviour
 
         PLAYER_ONE_FINISHED = false;
 
-        activeCamera = 1;      
+        activeCamera = CameraManager.FOLLOW_CAMERA;      
 
         playerOneThrees = 0;
         playerOneScore = "0";

@@ -45,7 +45,7 @@ public class PlayerTwo : MonoBehaviour
 
     private float multyplier;
 
-    private int activeCamera = 1;
+    private int activeCamera = CameraManager.FOLLOW_CAMERA;
 
     void Start()
     {
@@ -60,7 +60,7 @@ public class PlayerTwo : MonoBehaviour
         this.isCPU = isCPU;
 
         PLAYER_TWO_FINISHED = false;
-        activeCamera = 1;    
+        activeCamera = CameraManager.FOLLOW_CAMERA;    
         playerTwoThrees = 0;
         playerTwoScore = "0";
         missedCount = 0;     

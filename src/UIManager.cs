@@ -732,7 +732,7 @@ public class UIManager : MonoBehaviour
     {
         CameraManager.activeCameraType++;
         if (CameraManager.activeCameraType == 7) {
-            CameraManager.activeCameraType = 1;
+            CameraManager.activeCameraType = CameraManager.FOLLOW_CAMERA;
         }
         buttonCameraText.text = CameraManager.activeCameraType.ToString();
 
