@@ -144,14 +144,14 @@ public class PanelFlagsUnloader : MonoBehaviour {
 	void OnDisable () {
 		// Only child Buttons tagged "Flag" are handled, so a flag Image without a Button or
 		// without that tag keeps its sprite loaded.
-		Button[] images = GetComponentsInChildren<Button>(true);
+		Button[] buttons = GetComponentsInChildren<Button>(true);
 
-		for(int i = 0; i < images.Length; i++){
-			if(images[i].gameObject.tag.Equals("Flag")){
+		for(int i = 0; i < buttons.Length; i++){
+			if(buttons[i].gameObject.tag.Equals("Flag")){
 				// UnloadAsset comes before the sprite is cleared, because clearing first would
 				// lose the reference to the asset being unloaded.
-				Resources.UnloadAsset(images[i].image.sprite);
-				images[i].image.sprite = null;
+				Resources.UnloadAsset(buttons[i].image.sprite);
+				buttons[i].image.sprite = null;
 			}
 
 		}

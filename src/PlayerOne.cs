@@ -398,16 +398,16 @@ public class PlayerOne : MonoBehaviour
     /// </summary>
     public int ExtractMissed(int[] shoots)
     {
-        int missed = 0;
+        int total = 0;
 
         for(int i = 0; i < shoots.Length; i++)
         {
             if(shoots[i] == 0)
             {
-                missed++;
+                total++;
             }
         }
 
-        return missed;
+        return total;
     }
 }

@@ -305,9 +305,9 @@ public class PlayerTwo : MonoBehaviour
                     break;
             }
 
-            var sign = Random.Range(-hor, hor);
+            var offset = Random.Range(-hor, hor);
 
-            cpuTarget.position = new Vector3(cpuTarget.position.x + sign, cpuTarget.position.y, cpuTarget.position.z);
+            cpuTarget.position = new Vector3(cpuTarget.position.x + offset, cpuTarget.position.y, cpuTarget.position.z);
 
             // LookAt sets the yaw toward the target; the x and z angles are then overwritten with
             // a fixed -55 degree launch pitch and 90 degree roll.
@@ -622,16 +622,16 @@ public class PlayerTwo : MonoBehaviour
 
     public int ExtractMissed(int[] shoots)
     {
-        int missed = 0;
+        int total = 0;
 
         for (int i = 0; i < shoots.Length; i++)
         {
             if (shoots[i] == 0)
             {
-                missed++;
+                total++;
             }
         }
 
-        return missed;
+        return total;
     }
 }

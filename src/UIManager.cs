@@ -90,7 +90,7 @@ public class UIManager : MonoBehaviour
 
     public EquipmentManager equManager;
     private int last_playing_clip;
-    private int from;
+    private int localStatsScreenFrom;
 
     void Start()
     {
@@ -317,11 +317,11 @@ public class UIManager : MonoBehaviour
         gManager.GetAdMob().ShowBackInterstitial();
     }
 
-    public void LocalStats(int fr) {
+    public void LocalStats(int from) {
 
-        from = fr;
+        localStatsScreenFrom = from;
 
-        if (from == 0) {
+        if (localStatsScreenFrom == 0) {
             ShowPanelChooser(false);
         } else {
             ShowPanelWinLose(false);
@@ -335,7 +335,7 @@ public class UIManager : MonoBehaviour
 
         ShowPanelLocalStats(false);
 
-        if (from == 0) {
+        if (localStatsScreenFrom == 0) {
             ShowPanelChooser(true);
         } else {
             ShowPanelWinLose(true);
