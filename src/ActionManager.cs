@@ -15,9 +15,7 @@ public class ActionManager {
         // A new instance per call; Shoot keeps no instance state and reads only static player
         // data.
         ActionManager manager = new ActionManager();
-        Action action = Action.TryAgain;
-        action = manager.Shoot(points, position);
-       return action;
+        return manager.Shoot(points, position);
     }
 
     /// <summary>

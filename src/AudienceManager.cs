@@ -116,11 +116,9 @@ public class AudienceManager : MonoBehaviour
         {
             for (int i = 0; i < audience.Length; i++)
             {
-
-                string applause = "applause";
                 // The 0.05 s blend and a start offset of 0 to 0.75 stagger the reaction across
                 // spectators.
-                audience[i].GetComponent<Animator>().CrossFade(applause, 0.05f, 0, Random.Range(0.0f, 0.75f));
+                audience[i].GetComponent<Animator>().CrossFade("applause", 0.05f, 0, Random.Range(0.0f, 0.75f));
             }
 
             // Each reaction plays its own AudioManager sound.
@@ -136,9 +134,7 @@ public class AudienceManager : MonoBehaviour
         {
             for (int i = 0; i < audience.Length; i++)
             {
-
-                string cheer = "cheer";
-                audience[i].GetComponent<Animator>().CrossFade(cheer, 0.05f, 0, Random.Range(0.0f, 0.75f));
+                audience[i].GetComponent<Animator>().CrossFade("cheer", 0.05f, 0, Random.Range(0.0f, 0.75f));
             }
 
             aManager.Play(AudioManager.SOUND_CHEERING);
@@ -153,9 +149,7 @@ public class AudienceManager : MonoBehaviour
         {
             for (int i = 0; i < audience.Length; i++)
             {
-
-                string booing = "booing";
-                audience[i].GetComponent<Animator>().CrossFade(booing, 0.05f, 0, Random.Range(0.0f, 0.75f));
+                audience[i].GetComponent<Animator>().CrossFade("booing", 0.05f, 0, Random.Range(0.0f, 0.75f));
             }
 
             aManager.Play(AudioManager.SOUND_BOOING);
@@ -170,10 +164,8 @@ public class AudienceManager : MonoBehaviour
         {
             for (int i = 0; i < audience.Length; i++)
             {
-
-                string booing = "booing";
                 // Uses the same "booing" animation as Booing and differs only in the sound index.
-                audience[i].GetComponent<Animator>().CrossFade(booing, 0.05f, 0, Random.Range(0.0f, 0.75f));
+                audience[i].GetComponent<Animator>().CrossFade("booing", 0.05f, 0, Random.Range(0.0f, 0.75f));
             }
 
             aManager.Play(AudioManager.SOUND_MISSED);
