@@ -32,7 +32,7 @@ public class GameServicesManager : MonoBehaviour {
 	{
 		if (Social.localUser.authenticated) {
 			// post score to the leaderboard 
-			Social.ReportScore(score, "YOUR_LEADERBOARD_ID", success => {
+			Social.ReportScore(score, Score.leaderboard_score, success => {
 				return;
 			});
 		}
@@ -47,7 +47,7 @@ public class GameServicesManager : MonoBehaviour {
 	{
 		if (Social.localUser.authenticated)
 		{
-			((GooglePlayGames.PlayGamesPlatform) Social.Active).ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
+			((GooglePlayGames.PlayGamesPlatform) Social.Active).ShowLeaderboardUI(Score.leaderboard_score);
 		}
 	}
 }
