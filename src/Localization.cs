@@ -94,10 +94,10 @@ public class Localization : MonoBehaviour {
 			translation = languages.text.Split(new char[]{'\r'});
 			// Fields are ';'-separated. Field 1 is the title and 2 to 19 are the other labels;
 			// field 4 feeds all three equipment labels.
-			string[] tempArray = translation[selectedLanguage +1].Split(new char[]{';'});
+			string[] fields = translation[selectedLanguage +1].Split(new char[]{';'});
 
 			SetFont (selectedLanguage);
-			string gameTitleTxt = tempArray [1];
+			string gameTitleTxt = fields [1];
 
 			if (gameTitleTxt.Contains ("#")) {
 				// '#' marks a line break inside the title.
@@ -106,26 +106,26 @@ public class Localization : MonoBehaviour {
 			gameTitleText.text = gameTitleTxt;
             gameTitleText1.text = gameTitleTxt;
 			gameTitleTextQuit.text = gameTitleText.text;
-			languageText.text = tempArray [2];
-			shopText.text = tempArray [3];
-			equipmentText.text = tempArray [4];
-			equModeText.text = tempArray [4];
-			equipmentText1.text = tempArray [4];
-			infoText.text = tempArray [5];
-			quitGameText.text = tempArray [6];
-			modeText.text = tempArray [7];
-			optionsText.text = tempArray [8];
-			onePlayerText.text = tempArray [9];
-			twoPlayersText.text = tempArray [10];
-			tilt.text = tempArray [11];
-			musicVolume.text = tempArray [12];
-			sfxVolume.text = tempArray [13];
-			autoScoreboard.text = tempArray [14];
-			gameLeaveText.text = tempArray [15];
-			onePoint.text = tempArray [16];
-			twoPoints.text = tempArray [17];
-			threePoints.text = tempArray [18];
-			missed.text = tempArray [19];
+			languageText.text = fields [2];
+			shopText.text = fields [3];
+			equipmentText.text = fields [4];
+			equModeText.text = fields [4];
+			equipmentText1.text = fields [4];
+			infoText.text = fields [5];
+			quitGameText.text = fields [6];
+			modeText.text = fields [7];
+			optionsText.text = fields [8];
+			onePlayerText.text = fields [9];
+			twoPlayersText.text = fields [10];
+			tilt.text = fields [11];
+			musicVolume.text = fields [12];
+			sfxVolume.text = fields [13];
+			autoScoreboard.text = fields [14];
+			gameLeaveText.text = fields [15];
+			onePoint.text = fields [16];
+			twoPoints.text = fields [17];
+			threePoints.text = fields [18];
+			missed.text = fields [19];
 		}catch{
 
 		}
@@ -289,13 +289,13 @@ public class Localization : MonoBehaviour {
     /// </summary>
     private string ChangeHindiGlyph(string originalText)
     {
-        string[] versesArray = originalText.Split(new char[]{' '});
+        string[] words = originalText.Split(new char[]{' '});
 
-        for(int i =0; i < versesArray.Length; i++)
+        for(int i =0; i < words.Length; i++)
         {
-            if (versesArray[i].Contains("ि"))
+            if (words[i].Contains("ि"))
             {
-                char[] ch = versesArray[i].ToCharArray();
+                char[] ch = words[i].ToCharArray();
 
                 for (int j = 0; j < ch.Length -1;j++)
                 {
@@ -305,11 +305,11 @@ public class Localization : MonoBehaviour {
                         ch[j - 1] = 'ि';
                     }
                 }
-                versesArray[i] = new string(ch);
+                words[i] = new string(ch);
             }
         }
 
-        originalText = string.Join(" ", versesArray);
+        originalText = string.Join(" ", words);
 
         return originalText;
     }
